@@ -115,8 +115,8 @@ namespace Tool.UI
 					direction.Normalize();
 
 				var nextPosition = draggingRT.position + (returnSpeed * direction);
-				// When the step would overshoot, the copy snaps to the target and the loop ends.
-				if(Vector3.Distance(draggingRT.position, nextPosition) > Vector3.Distance(draggingRT.position, originalRT.position))
+				// When the step would reach or overshoot the target, the copy snaps to it and the loop ends.
+				if(Vector3.Distance(draggingRT.position, nextPosition) >= Vector3.Distance(draggingRT.position, originalRT.position))
 				{
 					nextPosition = originalRT.position;
 					move = false;
@@ -138,8 +138,7 @@ namespace Tool.UI
 			if(false == initialized)
 				return;
 
-			// isComplete is never set to true in this method, so the return branch is the one that
-			// runs.
+			// Set when an object lies under the dragged copy; otherwise the copy glides back.
 			var isComplete = false;
 
 			// 대상이 UI목록에 있는지 // UI Drop일 경우 처리를 위해 캐싱
@@ -158,7 +157,10 @@ namespace Tool.UI
 				else
 				{
 					if(null != results[i].gameObject)
-						break;	
+					{
+						isComplete = true;
+						break;
+					}
 				}
 			}
 
