@@ -231,11 +231,7 @@ public static class Scene
 
     /// <summary>The scene's object of that name, active or not.</summary>
     public static GameObject Find(string name) =>
-        Engine.roots.ToList().SelectMany(r => All(r.gameObject)).FirstOrDefault(g => g.name == name.Trim('"'))
-        ?? throw new ArgumentException("no object named " + name);
-
-    static IEnumerable<GameObject> All(GameObject go) =>
-        new[] { go }.Concat(Enumerable.Range(0, go.transform.childCount).SelectMany(i => All(go.transform.GetChild(i).gameObject)));
+        Engine.Scene().FirstOrDefault(g => g.name == name.Trim('"')) ?? throw new ArgumentException("no object named " + name);
 
     /// <summary>Does what one typed line says, then runs a frame.</summary>
     public static void Do(string line)
