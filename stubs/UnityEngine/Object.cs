@@ -137,7 +137,7 @@ namespace UnityEngine
         public void SetParent(Transform parent, bool worldPositionStays)
         {
             var world = position;
-            Siblings().Remove(this);
+            Detach();
             this.parent = parent;
             Siblings().Add(this);
             if (worldPositionStays)
@@ -149,7 +149,7 @@ namespace UnityEngine
 
         public void SetAsLastSibling()
         {
-            Siblings().Remove(this);
+            Detach();
             Siblings().Add(this);
         }
 
