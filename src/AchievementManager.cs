@@ -86,36 +86,37 @@ public class AchievementManager : MonoBehaviour
     /// </summary>
     public void CheckIfUnlockedAchievement()
     {
-        // Streaks of 2, 4, 6, 8, 10 and 12 unlock IDs 0 to 5. The test is exact equality, so a
-        // streak value that is never hit exactly unlocks nothing. Saving happens inside
-        // AddUnlockedAchievement, so an unlock persists even if the game quits right after.
+        // Streaks of 2, 8, 20 and 50 unlock IDs 0 to 3, and 50 and 100 hits in all unlock IDs 4
+        // and 5, as their descriptions say. The test is exact equality, so a value that is never
+        // hit exactly unlocks nothing. Saving happens inside AddUnlockedAchievement, so an unlock
+        // persists even if the game quits right after.
         if (GameValues.gameValues.hitsWithoutFailing == 2 && !AlreadyUnlocked(0) && !isAchievementUnlocked(0))
         {
             AddUnlockedAchievement(0);
             // GetAchievement must find the ID, because ShowUnlockedPanel dereferences the result.
             ShowUnlockedPanel(GetAchievement(0));
         }
-        if (GameValues.gameValues.hitsWithoutFailing == 4 && !AlreadyUnlocked(1) && !isAchievementUnlocked(1))
+        if (GameValues.gameValues.hitsWithoutFailing == 8 && !AlreadyUnlocked(1) && !isAchievementUnlocked(1))
         {
             AddUnlockedAchievement(1);
             ShowUnlockedPanel(GetAchievement(1));
         }
-        if (GameValues.gameValues.hitsWithoutFailing == 6 && !AlreadyUnlocked(2) && !isAchievementUnlocked(2))
+        if (GameValues.gameValues.hitsWithoutFailing == 20 && !AlreadyUnlocked(2) && !isAchievementUnlocked(2))
         {
             AddUnlockedAchievement(2);
             ShowUnlockedPanel(GetAchievement(2));
         }
-        if (GameValues.gameValues.hitsWithoutFailing == 8 && !AlreadyUnlocked(3) && !isAchievementUnlocked(3))
+        if (GameValues.gameValues.hitsWithoutFailing == 50 && !AlreadyUnlocked(3) && !isAchievementUnlocked(3))
         {
             AddUnlockedAchievement(3);
             ShowUnlockedPanel(GetAchievement(3));
         }
-        if (GameValues.gameValues.hitsWithoutFailing == 10 && !AlreadyUnlocked(4) && !isAchievementUnlocked(4))
+        if (GameValues.gameValues.totalHits == 50 && !AlreadyUnlocked(4) && !isAchievementUnlocked(4))
         {
             AddUnlockedAchievement(4);
             ShowUnlockedPanel(GetAchievement(4));
         }
-        if (GameValues.gameValues.hitsWithoutFailing == 12 && !AlreadyUnlocked(5) && !isAchievementUnlocked(5))
+        if (GameValues.gameValues.totalHits == 100 && !AlreadyUnlocked(5) && !isAchievementUnlocked(5))
         {
             AddUnlockedAchievement(5);
             ShowUnlockedPanel(GetAchievement(5));

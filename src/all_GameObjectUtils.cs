@@ -124,7 +124,7 @@ public class all_GameObjectUtils : MonoBehaviour
 
         while (timeCounter1 < scaleDownTime)
         {
-            this.transform.localScale = new Vector3(scaleDownEndSize + scaleDownStartSize - (scaleDownStartSize * (timeCounter1 / scaleDownTime)), scaleDownEndSize + scaleDownStartSize - (scaleDownStartSize * (timeCounter1 / scaleDownTime)), 1);
+            this.transform.localScale = new Vector3(scaleDownStartSize - ((scaleDownStartSize - scaleDownEndSize) * (timeCounter1 / scaleDownTime)), scaleDownStartSize - ((scaleDownStartSize - scaleDownEndSize) * (timeCounter1 / scaleDownTime)), scaleDownStartSize - ((scaleDownStartSize - scaleDownEndSize) * (timeCounter1 / scaleDownTime)));
             timeCounter1 += Time.deltaTime;
             yield return null;
         }
@@ -149,11 +149,11 @@ public class all_GameObjectUtils : MonoBehaviour
         timeCounter = time;
         while (timeCounter > 0)
         {
-            this.transform.localScale = new Vector3(endSize - (1 - (time - timeCounter)), endSize - (1 - (time - timeCounter)), endSize - (1 - (time - timeCounter)));
+            this.transform.localScale = new Vector3(endSize - (endSize - startSize) * (time - timeCounter), endSize - (endSize - startSize) * (time - timeCounter), endSize - (endSize - startSize) * (time - timeCounter));
             timeCounter = timeCounter - Time.deltaTime;
             yield return null;
         }
-        this.transform.localScale = new Vector3(endSize, endSize, endSize);
+        this.transform.localScale = new Vector3(startSize, startSize, startSize);
         if (pingPongScale)
             StartCoroutine(ScalePingPongIE());
         yield return null;

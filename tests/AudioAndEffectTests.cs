@@ -93,5 +93,10 @@ public class AudioAndEffectTests : SceneTest
         Assert.InRange(effects.rotation.eulerAngles.z, 260, 270);
         Do("call Effects ResetRotateImage", "wait 0.1");
         Assert.Equal(Vector3.zero, effects.rotation.eulerAngles);
+
+        // Ping-pong grows to endSize in a second, then shrinks back.
+        Scene.Build();
+        Do("set Effects pingPongScale true", "call Effects SetActive true", "wait 1.3");
+        Assert.InRange(Find("Effects").transform.localScale.x, 0.6f, 0.8f);
     }
 }

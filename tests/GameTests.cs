@@ -70,7 +70,9 @@ public class StartMenuAndAchievementTests : SceneTest
     public void StreakUnlocksOnceAndNotAgainAfterARestart()
     {
         var animator = Get<Animator>("AchievementManager");
-        Do("set GameValues hitsWithoutFailing 4", "call AchievementManager CheckIfUnlockedAchievement", "call AchievementManager CheckIfUnlockedAchievement");
+        Do("set GameValues hitsWithoutFailing 4", "call AchievementManager CheckIfUnlockedAchievement");
+        Assert.False(Find("Unlocked").activeSelf);
+        Do("set GameValues hitsWithoutFailing 8", "call AchievementManager CheckIfUnlockedAchievement", "call AchievementManager CheckIfUnlockedAchievement");
         Assert.True(Find("Unlocked").activeSelf);
         Assert.Equal(("Student", "Hit 8 keys in a row.", "Achievements/1"), (Get<Text>("UnlockedName").text, Get<Text>("UnlockedDescription").text, Get<Image>("UnlockedIcon").sprite.name));
         Assert.True(animator.GetBool("unlocked"));
@@ -79,8 +81,10 @@ public class StartMenuAndAchievementTests : SceneTest
         Assert.False(animator.GetBool("unlocked"));
 
         Scene.Build();
-        Do("set GameValues hitsWithoutFailing 4", "call AchievementManager CheckIfUnlockedAchievement");
+        Do("set GameValues hitsWithoutFailing 8", "call AchievementManager CheckIfUnlockedAchievement");
         Assert.False(Find("Unlocked").activeSelf);
         Assert.False(Get<Animator>("AchievementManager").GetBool("unlocked"));
+        Do("set GameValues totalHits 50", "call AchievementManager CheckIfUnlockedAchievement");
+        Assert.Equal("Hit 50 keys accumulative.", Get<Text>("UnlockedDescription").text);
     }
 }

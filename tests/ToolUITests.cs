@@ -73,6 +73,12 @@ public class ToolUITests : SceneTest
         Do("wait 0.2");
         Assert.True(Find("Movable").activeSelf);
         Assert.Null(GameObject.Find("draggingImage"));
+
+        // Speed 0 does not glide: the source comes back at once.
+        Scene.Build();
+        Do("set Movable returnSpeed 0", "drag Movable 250 100", "wait 0.02");
+        Assert.True(Find("Movable").activeSelf);
+        Assert.Null(GameObject.Find("draggingImage"));
     }
 
     [Fact]

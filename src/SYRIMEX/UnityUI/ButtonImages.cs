@@ -72,7 +72,8 @@ namespace SYRIMEX.UnityUI
 
         public void OnPointerEnter(PointerEventData eventData)
         {
-            Hovered();
+            if (button.interactable)
+                Hovered();
         }
 
         #endregion
@@ -84,14 +85,16 @@ namespace SYRIMEX.UnityUI
         /// </summary>
         public void OnPointerExit(PointerEventData eventData)
         {
-            Normal();
+            if (button.interactable)
+                Normal();
         }
 
         #endregion
 
         public void OnPointerDown(PointerEventData eventData)
         {
-            Pressed();
+            if (button.interactable)
+                Pressed();
         }
 
         /// <summary>
@@ -99,7 +102,8 @@ namespace SYRIMEX.UnityUI
         /// </summary>
         public void OnPointerUp(PointerEventData eventData)
         {
-            Normal();
+            if (button.interactable)
+                Normal();
         }
     }
 }

@@ -33,7 +33,7 @@ namespace Tool.UI
 		{
 			get
 			{
-				if(null == uiCanvasRT)
+				if(null == uiCanvasRT && null != GameObject.Find("Main Canvas"))
 					uiCanvasRT = GameObject.Find("Main Canvas").transform as RectTransform;
 
 				return uiCanvasRT;
@@ -115,8 +115,9 @@ namespace Tool.UI
 					direction.Normalize();
 
 				var nextPosition = draggingRT.position + (returnSpeed * direction);
-				// When the step would reach or overshoot the target, the copy snaps to it and the loop ends.
-				if(Vector3.Distance(draggingRT.position, nextPosition) >= Vector3.Distance(draggingRT.position, originalRT.position))
+				// When the step would reach or overshoot the target, or returnSpeed is 0, the copy snaps to
+				// it and the loop ends.
+				if(0 == returnSpeed || Vector3.Distance(draggingRT.position, nextPosition) >= Vector3.Distance(draggingRT.position, originalRT.position))
 				{
 					nextPosition = originalRT.position;
 					move = false;
