@@ -120,12 +120,12 @@ public class all_GameObjectUtils : MonoBehaviour
     {
         yield return new WaitForSeconds(scaleDownStartTime);
         this.transform.localScale = new Vector3(scaleDownStartSize, scaleDownStartSize, scaleDownStartSize);
-        float timeCounter1 = 0;
+        float timeCounter = 0;
 
-        while (timeCounter1 < scaleDownTime)
+        while (timeCounter < scaleDownTime)
         {
-            this.transform.localScale = new Vector3(scaleDownStartSize - ((scaleDownStartSize - scaleDownEndSize) * (timeCounter1 / scaleDownTime)), scaleDownStartSize - ((scaleDownStartSize - scaleDownEndSize) * (timeCounter1 / scaleDownTime)), scaleDownStartSize - ((scaleDownStartSize - scaleDownEndSize) * (timeCounter1 / scaleDownTime)));
-            timeCounter1 += Time.deltaTime;
+            this.transform.localScale = new Vector3(scaleDownStartSize - ((scaleDownStartSize - scaleDownEndSize) * (timeCounter / scaleDownTime)), scaleDownStartSize - ((scaleDownStartSize - scaleDownEndSize) * (timeCounter / scaleDownTime)), scaleDownStartSize - ((scaleDownStartSize - scaleDownEndSize) * (timeCounter / scaleDownTime)));
+            timeCounter += Time.deltaTime;
             yield return null;
         }
         this.transform.localScale = new Vector3(scaleDownEndSize, scaleDownEndSize, scaleDownEndSize);
