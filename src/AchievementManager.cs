@@ -302,7 +302,7 @@ public class AchievementManager : MonoBehaviour
         // One tile per entry, parented to the container that Start hides.
         for (int i = 0; i < achievementList.achievementList.Count; i++)
         {
-            GameObject _achievementTileObject = Instantiate(achievementPrefab) as GameObject;
+            GameObject _achievementTileObject = Instantiate(achievementPrefab);
             _achievementTileObject.transform.SetParent(achievementContainer);
             _achievementTileObject.GetComponent<AchievementComponent>().SetAchievement(achievementList.achievementList[i]);
         }
@@ -321,23 +321,22 @@ public class AchievementManager : MonoBehaviour
         a.achievementList = new List<Achievement>();
 
         //           ID, Achievement name             description                                              image
-        Achievement aAchievement;
         // Fourth argument is the reward; fifth is the image ID used as Resources
         // "Achievements/<n>".
-        a.achievementList.Add(aAchievement = new Achievement(0, "Beginner", "Hit 2 keys in a row.", 1, 0));
-        a.achievementList.Add(aAchievement = new Achievement(1, "Student", "Hit 8 keys in a row.", 2, 1));
-        a.achievementList.Add(aAchievement = new Achievement(2, "Advanced", "Hit 20 keys in a row.", 3, 2));
-        a.achievementList.Add(aAchievement = new Achievement(3, "Master", "Hit 50 keys in a row.", 6, 5));
+        a.achievementList.Add(new Achievement(0, "Beginner", "Hit 2 keys in a row.", 1, 0));
+        a.achievementList.Add(new Achievement(1, "Student", "Hit 8 keys in a row.", 2, 1));
+        a.achievementList.Add(new Achievement(2, "Advanced", "Hit 20 keys in a row.", 3, 2));
+        a.achievementList.Add(new Achievement(3, "Master", "Hit 50 keys in a row.", 6, 5));
 
-        a.achievementList.Add(aAchievement = new Achievement(4, "Adicted?", "Hit 50 keys accumulative.", 1, 0));
-        a.achievementList.Add(aAchievement = new Achievement(5, "Adicted!", "Hit 100 keys accumulative.", 1, 1));
-        a.achievementList.Add(aAchievement = new Achievement(6, "Super adicted!?", "Hit 250 keys accumulative.", 2, 4));
-        a.achievementList.Add(aAchievement = new Achievement(7, "!Please go to a doctor!", "Hit 500 keys accumulative.", 6, 5));
+        a.achievementList.Add(new Achievement(4, "Adicted?", "Hit 50 keys accumulative.", 1, 0));
+        a.achievementList.Add(new Achievement(5, "Adicted!", "Hit 100 keys accumulative.", 1, 1));
+        a.achievementList.Add(new Achievement(6, "Super adicted!?", "Hit 250 keys accumulative.", 2, 4));
+        a.achievementList.Add(new Achievement(7, "!Please go to a doctor!", "Hit 500 keys accumulative.", 6, 5));
 
-        a.achievementList.Add(aAchievement = new Achievement(8, "Adrenalin", "Survive for 10 seconds with only one life left.", 1, 0));
-        a.achievementList.Add(aAchievement = new Achievement(9, "Agony", "Survive for 20 seconds with only one life left.", 4, 3));
-        a.achievementList.Add(aAchievement = new Achievement(10, "Survivor", "Survive for 30 seconds with only one life left.", 5, 4));
-        a.achievementList.Add(aAchievement = new Achievement(11, "Immortal", "Survive for 60 seconds with only one life left.", 6, 5));
+        a.achievementList.Add(new Achievement(8, "Adrenalin", "Survive for 10 seconds with only one life left.", 1, 0));
+        a.achievementList.Add(new Achievement(9, "Agony", "Survive for 20 seconds with only one life left.", 4, 3));
+        a.achievementList.Add(new Achievement(10, "Survivor", "Survive for 30 seconds with only one life left.", 5, 4));
+        a.achievementList.Add(new Achievement(11, "Immortal", "Survive for 60 seconds with only one life left.", 6, 5));
 
         using (BinaryWriter writer = new BinaryWriter(File.Create(filePath + "achievements.ggj")))
         {

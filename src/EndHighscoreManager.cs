@@ -44,9 +44,8 @@ public class EndHighscoreManager : MonoBehaviour
 
         foreach (HighScore highscore in Scores)
         {
-            GameObject _highscorePanel = Instantiate(highscorePrefab) as GameObject;
-            Transform _highscorePanelTransform = _highscorePanel.GetComponent<Transform>();
-            _highscorePanelTransform.SetParent(container.transform);
+            GameObject _highscorePanel = Instantiate(highscorePrefab);
+            _highscorePanel.transform.SetParent(container.transform);
 
             HighscorePanel highscorePanelScript = _highscorePanel.GetComponent<HighscorePanel>();
             highscorePanelScript.userName.text = highscore.name;
@@ -78,7 +77,7 @@ public class EndHighscoreManager : MonoBehaviour
             // timeout.
             using (System.Net.WebResponse response = request.GetResponse())
             {
-                using (StreamReader reader = new System.IO.StreamReader(response.GetResponseStream()))
+                using (StreamReader reader = new StreamReader(response.GetResponseStream()))
                 {
                     // Format output to string
                     string resp = reader.ReadToEnd();
