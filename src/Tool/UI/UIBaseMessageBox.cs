@@ -116,8 +116,8 @@ namespace Tool.UI
 
 			// Both buttons close the box. Button 2 ends up with two DefaultClickAction listeners,
 			// because SetButtonCount already added one to the last active button.
-			buttons[0].onClick.AddListener(new UnityEngine.Events.UnityAction(DefaultClickAction));
-			buttons[1].onClick.AddListener(new UnityEngine.Events.UnityAction(DefaultClickAction));
+			buttons[0].onClick.AddListener(DefaultClickAction);
+			buttons[1].onClick.AddListener(DefaultClickAction);
 
 			if(null != hideWhileAnswer)
 			{
@@ -173,7 +173,7 @@ namespace Tool.UI
 			{
 				// Only the last active button gets the close action here; with count 1 that is the
 				// single button.
-				avaiable_buttons[avaiable_buttons.Count-1].onClick.AddListener(new UnityEngine.Events.UnityAction(DefaultClickAction));
+				avaiable_buttons[avaiable_buttons.Count-1].onClick.AddListener(DefaultClickAction);
 			}
 		}
 	}
