@@ -76,13 +76,11 @@ public class GameAudioManager : MonoBehaviour
 
     public void PlayMiss()
     {
-        bool allplaying = false;
         foreach (AudioSource audioSource in missAudioSources)
         {
-            if (!audioSource.isPlaying && !allplaying)
+            if (!audioSource.isPlaying)
             {
                 audioSource.Play();
-                allplaying = true;
                 break;
             }
         }
@@ -90,13 +88,11 @@ public class GameAudioManager : MonoBehaviour
 
     public void PlaySuccess()
     {
-        bool allplaying = false;
         foreach (AudioSource audioSource in successAudioSources)
         {
-            if (!audioSource.isPlaying && !allplaying)
+            if (!audioSource.isPlaying)
             {
                 audioSource.Play();
-                allplaying = true;
                 break;
             }
         }
@@ -104,13 +100,11 @@ public class GameAudioManager : MonoBehaviour
 
     public void PlayScore()
     {
-        bool allplaying = false;
         foreach (AudioSource audioSource in scoreUp)
         {
-            if (!audioSource.isPlaying && !allplaying)
+            if (!audioSource.isPlaying)
             {
                 audioSource.Play();
-                allplaying = true;
                 break;
             }
         }
@@ -118,13 +112,11 @@ public class GameAudioManager : MonoBehaviour
 
     public void PlayThrow()
     {
-        bool allplaying = false;
         foreach (AudioSource audioSource in throwAudioSources)
         {
-            if (!audioSource.isPlaying && !allplaying)
+            if (!audioSource.isPlaying)
             {
                 audioSource.Play();
-                allplaying = true;
                 break;
             }
         }
@@ -132,13 +124,11 @@ public class GameAudioManager : MonoBehaviour
 
     public void PlayEating()
     {
-        bool allplaying = false;
         foreach (AudioSource audioSource in eatingAudioSources)
         {
-            if (!audioSource.isPlaying && !allplaying)
+            if (!audioSource.isPlaying)
             {
                 audioSource.Play();
-                allplaying = true;
                 break;
             }
         }
@@ -146,13 +136,11 @@ public class GameAudioManager : MonoBehaviour
 
     public void PlayMessage()
     {
-        bool allplaying = false;
         foreach (AudioSource audioSource in messageAudioSources)
         {
-            if (!audioSource.isPlaying && !allplaying)
+            if (!audioSource.isPlaying)
             {
                 audioSource.Play();
-                allplaying = true;
                 break;
             }
         }
@@ -160,13 +148,11 @@ public class GameAudioManager : MonoBehaviour
 
     public void PlayAngry()
     {
-        bool allplaying = false;
         foreach (AudioSource audioSource in angryAudioSources)
         {
-            if (!audioSource.isPlaying && !allplaying)
+            if (!audioSource.isPlaying)
             {
                 audioSource.Play();
-                allplaying = true;
                 break;
             }
         }
@@ -174,13 +160,11 @@ public class GameAudioManager : MonoBehaviour
 
     public void PlayAClick()
     {
-        bool allplaying = false;
         foreach (AudioSource audioSource in clickAudioSources)
         {
-            if (!audioSource.isPlaying && !allplaying)
+            if (!audioSource.isPlaying)
             {
                 audioSource.Play();
-                allplaying = true;
                 break;
             }
         }
