@@ -33,8 +33,12 @@ namespace Tool.UI
 		{
 			get
 			{
-				if(null == uiCanvasRT && null != GameObject.Find("Main Canvas"))
-					uiCanvasRT = GameObject.Find("Main Canvas").transform as RectTransform;
+				if(null == uiCanvasRT)
+				{
+					var mainCanvas = GameObject.Find("Main Canvas");
+					if(null != mainCanvas)
+						uiCanvasRT = mainCanvas.transform as RectTransform;
+				}
 
 				return uiCanvasRT;
 			}
